@@ -3,11 +3,10 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.WebControls;
 using System.ComponentModel;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
 using ALTEVEL.classes;
+using ALTEVEL.Utilities;
 using System.Configuration;
 
 namespace AESwipeGallery.AESwipeGalleryWebPart
