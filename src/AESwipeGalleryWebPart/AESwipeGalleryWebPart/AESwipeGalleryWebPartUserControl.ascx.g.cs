@@ -17,9 +17,9 @@ namespace AESwipeGallery.AESwipeGalleryWebPart
         /// </summary>
         private void InitializeControl()
         {
-            this.litContentCss = new Literal { ID = "litContentCss" };
-            this.litContentJs = new Literal { ID = "litContentJs" };
-            this.litJsAlerts = new Literal { ID = "litJsAlerts" };
+            this.litContentCss = new Literal { ID = "litContentCss", EnableViewState = false };
+            this.litContentJs = new Literal { ID = "litContentJs", EnableViewState = false };
+            this.litJsAlerts = new Literal { ID = "litJsAlerts", EnableViewState = false };
             this.litSwiperContainer = new Literal { ID = "litSwiperContainer" };
             this.litVersion = new Literal { ID = "litVersion" };
 
