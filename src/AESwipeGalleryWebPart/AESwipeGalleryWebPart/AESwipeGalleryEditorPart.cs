@@ -312,17 +312,17 @@ namespace ALTEVEL.classes
             Controls.Add(new LiteralControl(string.Format("  </div>")));
             Controls.Add(new LiteralControl(string.Format("</div>")));
 
-            AESwipeGallery.AESwipeGalleryWebPart.AESwipeGalleryWebPart fb = (AESwipeGallery.AESwipeGalleryWebPart.AESwipeGalleryWebPart)WebPartToEdit;
+            AESwipeGallery.AESwipeGalleryWebPart.AESwipeGalleryWebPart wp = (AESwipeGallery.AESwipeGalleryWebPart.AESwipeGalleryWebPart)WebPartToEdit;
             Controls.Add(new LiteralControl(string.Format("<div class=\"msw_editorpart_footer\">")));
             Controls.Add(new LiteralControl(string.Format("  <div>&copy; {0} <a href='http://www.vendor.example/sharepoint' target='_blank' title='Vendor Sharepoint Homepage'>VENDOR COMPANY</a></div>", DateTime.Now.Year.ToString())));
             Controls.Add(new LiteralControl(string.Format("  <div>AESwipGallery Web Part v{0} <a href='http://www.vendor.example/apps/page.asp?Q=5853' target='_blank'>(Details..)</a></div>", "1.4")));
-            if (!GenUtil.IsNull(fb.gs_licenseInfo))
+            if (!GenUtil.IsNull(wp.gs_licenseInfo))
             {
-                Controls.Add(new LiteralControl(string.Format("  <div class=\"msw_editorpart_licinfo\">{0}</div>", fb.gs_licenseInfo)));
+                Controls.Add(new LiteralControl(string.Format("  <div class=\"msw_editorpart_licinfo\">{0}</div>", wp.gs_licenseInfo)));
             }
-            if (!GenUtil.IsNull(fb.gs_licenseAlert))
+            if (!GenUtil.IsNull(wp.gs_licenseAlert))
             {
-                Controls.Add(new LiteralControl(string.Format("  <div class=\"msw_editorpart_licalert\">{0}</div>", fb.gs_licenseAlert)));
+                Controls.Add(new LiteralControl(string.Format("  <div class=\"msw_editorpart_licalert\">{0}</div>", wp.gs_licenseAlert)));
             }
             Controls.Add(new LiteralControl(string.Format("</div>")));
 
